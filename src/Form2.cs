@@ -85,7 +85,7 @@ namespace quaveLor
 			this.listView1.Font = new Font("Microsoft Sans Serif", 6);
 			listView1.Activation = ItemActivation.OneClick;
 			// Both data files are read from the folder holding the executable.
-			string cp = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string cp = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			string fname = cp + "\\Units.xml";
 			try{
 				DataSet lvDs = new DataSet();
@@ -146,7 +146,7 @@ namespace quaveLor
 
 		private void Form2_Closing(object sender, CancelEventArgs e){
 			XmlTextWriter textWriter = null;
-			string cp = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string cp = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			string name1 = cp + "\\config.xml";
 			try{
 				textWriter = new XmlTextWriter(name1, System.Text.Encoding.UTF8);

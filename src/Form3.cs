@@ -425,7 +425,7 @@ this.Load += new System.EventHandler(this.Form3_Load);
 			#region ReadXml for Form3 Colors					
 			XmlTextReader reader = null;
 			//Read from app dir
-			string app_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string app_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string full_path = app_path + "\\sets.xml";
 
 			// There is no catch here, so a missing or malformed sets.xml ends Form3_Load before
@@ -610,7 +610,7 @@ this.Load += new System.EventHandler(this.Form3_Load);
 			Cursor.Current = Cursors.WaitCursor;
 			XmlTextWriter writer = null;
 			//Save to app dir
-			string app_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string app_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string full_path = app_path + "\\sets.xml";					
 			// Colours come from the dialogs, not the buttons. A button only changes when its
 			// dialog returns OK, so the two agree.
