@@ -17,8 +17,16 @@ namespace quaveLor.net.webservicex.www1 {
     [System.Web.Services.WebServiceBindingAttribute(Name="CurrencyConvertorSoap", Namespace="http://www.webserviceX.NET/")]
     public class CurrencyConvertor : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
+        private static readonly string urlSetting;
+
+        // The setting is read once, before the first client is made: under Mono, making a SOAP
+        // client swaps in System.Web's configuration system, which does not read the config
+        // file of an AppDomain that the program did not start with.
+        static CurrencyConvertor() {
+            urlSetting = System.Configuration.ConfigurationManager.AppSettings["quaveLor.net.webservicex.www1.CurrencyConvertor"];
+        }
+
         public CurrencyConvertor() {
-            string urlSetting = System.Configuration.ConfigurationManager.AppSettings["quaveLor.net.webservicex.www1.CurrencyConvertor"];
             if ((urlSetting != null)) {
                 this.Url = urlSetting;
             }
