@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
 
 namespace quaveLor.Tests
 {
@@ -25,16 +26,23 @@ namespace quaveLor.Tests
 
 		public void Dispose()
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-				form.Close();
-			foreach (KeyValuePair<string, byte[]> file in files)
-				File.WriteAllBytes(file.Key, file.Value);
+			try
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+					form.Close();
+			}
+			finally
+			{
+				foreach (KeyValuePair<string, byte[]> file in files)
+					File.WriteAllBytes(file.Key, file.Value);
+			}
 		}
 
+		// A message box that showing the form opens fails the test instead of waiting forever.
 		protected static T Show<T>() where T : Form, new()
 		{
 			T form = new T();
-			form.Show();
+			Assert.Null(Answer(() => form.Show()));
 			Application.DoEvents();
 			return form;
 		}
