@@ -117,9 +117,8 @@ namespace quaveLor
 					if (textReader.NodeType == XmlNodeType.Element
 						& textReader.Name == "selitem"){
 						string attribute = textReader.ReadString();
-						// The stored index must fall inside the list filled above. This try has no
-						// catch, so a bad index or number leaves Load with an exception after the
-						// reader is closed.
+						// The stored index must fall inside the list filled above. A bad index or
+						// number, or no config.xml yet, keeps the values read so far.
 						this.listView1.Items[int.Parse(attribute)].Selected = true;
 						listView1.EnsureVisible(int.Parse(attribute));
 
@@ -138,6 +137,7 @@ namespace quaveLor
 
 				}
 			}
+			catch{}
 			finally{
 				if (textReader != null)
 					textReader.Close();
@@ -148,6 +148,8 @@ namespace quaveLor
 			XmlTextWriter textWriter = null;
 			string cp = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			string name1 = cp + "\\config.xml";
+			// With no categories listed there is nothing to save, and config.xml is kept.
+			if(listView1.Items.Count == 0) return;
 			try{
 				textWriter = new XmlTextWriter(name1, System.Text.Encoding.UTF8);
 				textWriter.Formatting = Formatting.Indented;

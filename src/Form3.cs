@@ -428,8 +428,8 @@ this.Load += new System.EventHandler(this.Form3_Load);
 			string app_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string full_path = app_path + "\\sets.xml";
 
-			// There is no catch here, so a missing or malformed sets.xml ends Form3_Load before
-			// the currency files are read.
+			// A missing or malformed sets.xml keeps the colours read so far, and the currency
+			// files are still read.
 			try
 			{
 				reader = new XmlTextReader(full_path);
@@ -472,6 +472,9 @@ this.Load += new System.EventHandler(this.Form3_Load);
 					}				
 				}
 			}
+			catch
+			{
+			}
 			finally
 			{
 				if( reader != null )
@@ -509,8 +512,8 @@ this.Load += new System.EventHandler(this.Form3_Load);
 				for(int j = 0; j < tNames.Rows.Count; j++)
 				{
 					DataRow rowNames = tNames.Rows[j];
-					// If Rates.xml has more rows than Units.xml, Items[j] throws and the empty
-					// catch also skips filling comboBox2.
+					// If Rates.xml has more rows than Units.xml, Items[j] throws and the catch
+					// also skips filling comboBox2.
 					listView1.Items[j].SubItems.Add( rowNames[0].ToString() );
 				}		
 				for(int j = 0; j < tCountries.Rows.Count; j++)
@@ -531,6 +534,9 @@ this.Load += new System.EventHandler(this.Form3_Load);
  			}
 			catch
 			{
+				// SAVE would overwrite the files with the partial list.
+				MessageBox.Show("File Error");
+				buttonEx4.Enabled = false;
 			}
 		#endregion
 

@@ -59,6 +59,15 @@ namespace quaveLor.Tests
 		}
 
 		[Fact]
+		public void FirstRunWithoutConfigOpensAndClosingWritesIt()
+		{
+			File.Delete(Path.Combine(AppDir, "config.xml"));
+			Show<Form2>().Close();
+
+			Assert.Equal("selitem=0,selitemtext=Currency,cbo1=0,cbo2=0", ReadConfig());
+		}
+
+		[Fact]
 		public void ListWidthFollowsScreenOrientation()
 		{
 			Form2 form = Show<Form2>();

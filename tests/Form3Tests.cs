@@ -37,6 +37,28 @@ namespace quaveLor.Tests
 		}
 
 		[Fact]
+		public void OpensWithRatesBeforeColoursWereEverSaved()
+		{
+			File.Delete(Path.Combine(AppDir, "sets.xml"));
+
+			Assert.Equal(new[] { "EUR 1", "USD 1.165", "GBP 0.87", "JPY 181", "CHF 0.93" }, Rows(Show<Form3>()));
+		}
+
+		[Fact]
+		public void MissingCurrencyFileIsReportedAndSaveCannotOverwriteTheOthers()
+		{
+			File.Delete(Path.Combine(AppDir, "ALLCOUNTRIES.xml"));
+			byte[] rates = File.ReadAllBytes(Path.Combine(AppDir, "Rates.xml"));
+			byte[] units = File.ReadAllBytes(Path.Combine(AppDir, "Units.xml"));
+			Form3 form = new Form3();
+
+			Assert.Equal("File Error", Answer(() => form.Show()));
+			Click(form, "buttonEx4");
+			Assert.Equal(rates, File.ReadAllBytes(Path.Combine(AppDir, "Rates.xml")));
+			Assert.Equal(units, File.ReadAllBytes(Path.Combine(AppDir, "Units.xml")));
+		}
+
+		[Fact]
 		public void CodeAndNameChoicesFollowEachOther()
 		{
 			Form3 form = Show<Form3>();

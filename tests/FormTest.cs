@@ -38,12 +38,24 @@ namespace quaveLor.Tests
 			}
 		}
 
-		// A message box that showing the form opens fails the test instead of waiting forever.
+		// A message box that showing the form opens fails the test instead of waiting forever,
+		// and so does an exception that the form's handlers leave to the message loop.
 		protected static T Show<T>() where T : Form, new()
 		{
 			T form = new T();
-			Assert.Null(Answer(() => form.Show()));
-			Application.DoEvents();
+			Exception error = null;
+			System.Threading.ThreadExceptionEventHandler caught = (sender, e) => error = e.Exception;
+			Application.ThreadException += caught;
+			try
+			{
+				Assert.Null(Answer(() => form.Show()));
+				Application.DoEvents();
+			}
+			finally
+			{
+				Application.ThreadException -= caught;
+			}
+			Assert.Null(error);
 			return form;
 		}
 
