@@ -64,7 +64,7 @@ namespace quaveLor.Tests
 			Assert.Equal("5 Items Were Updated Successfully", Answer(() => Click(form, "buttonEx10")));
 			Click(form, "buttonEx4");
 			form.Close();
-			Assert.Equal(new[] { "EUR 1", "USD 1.165", "GBP 0.87", "JPY 181", "CHF 0.93" }, Rows(Show<Form3>()));
+			Assert.Equal(ShippedRows, Rows(Show<Form3>()));
 		}
 	}
 }

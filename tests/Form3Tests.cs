@@ -27,7 +27,7 @@ namespace quaveLor.Tests
 			Form3 form = Show<Form3>();
 
 			Assert.Equal(new[] { -1, -2, -3, -4, -5 }, ButtonColours(form));
-			Assert.Equal(new[] { "EUR 1", "USD 1.165", "GBP 0.87", "JPY 181", "CHF 0.93" }, Rows(form));
+			Assert.Equal(ShippedRows, Rows(form));
 			ComboBox codes = Get<ComboBox>(form, "comboBox1");
 			ComboBox names = Get<ComboBox>(form, "comboBox2");
 			string[] currencies = Enum.GetNames(typeof(Currency)).OrderBy(c => c, StringComparer.Ordinal).ToArray();
@@ -41,7 +41,7 @@ namespace quaveLor.Tests
 		{
 			File.Delete(Path.Combine(AppDir, "sets.xml"));
 
-			Assert.Equal(new[] { "EUR 1", "USD 1.165", "GBP 0.87", "JPY 181", "CHF 0.93" }, Rows(Show<Form3>()));
+			Assert.Equal(ShippedRows, Rows(Show<Form3>()));
 		}
 
 		[Fact]

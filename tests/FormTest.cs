@@ -64,6 +64,9 @@ namespace quaveLor.Tests
 			return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
+		// The rows of the settings screen's list with the data files that ship in src/.
+		protected static readonly string[] ShippedRows = { "EUR 1", "USD 1.165", "GBP 0.87", "JPY 181", "CHF 0.93" };
+
 		// The settings screen's currency list, a "code rate" string a row.
 		protected static string[] Rows(Form3 form)
 		{
