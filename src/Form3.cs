@@ -485,36 +485,36 @@ this.Load += new System.EventHandler(this.Form3_Load);
 			#region ReadXML for (Form 1)
 			try
 			{
-				string PathRates = app_path + "\\Units.xml";
-				string PathNames = app_path + "\\Rates.xml";
+				string PathNames = app_path + "\\Units.xml";
+				string PathRates = app_path + "\\Rates.xml";
 				string PathCountries = app_path + "\\ALLCOUNTRIES.xml";
 
-				DataSet dsRates = new DataSet();
 				DataSet dsNames = new DataSet();
+				DataSet dsRates = new DataSet();
 				DataSet dsCountries = new DataSet();
-				dsRates.ReadXml(PathRates);
 				dsNames.ReadXml(PathNames);
+				dsRates.ReadXml(PathRates);
 				dsCountries.ReadXml(PathCountries);
 				
 				// Units.xml table 1 supplies the currency codes and Rates.xml table 0 the rates.
 				// They are paired by row position.
-				DataTable tRates = dsRates.Tables[1];
-				DataTable tNames = dsNames.Tables[0];
+				DataTable tNames = dsNames.Tables[1];
+				DataTable tRates = dsRates.Tables[0];
 				DataTable tCountries = dsCountries.Tables[0];
 			
 				listView1.Items.Clear();
-				for(int j = 0; j < tRates.Rows.Count; j++)
-				{
-					DataRow rowRates = tRates.Rows[j];
-					ListViewItem Item = new ListViewItem( rowRates[0].ToString() );
-					listView1.Items.Add(Item);								
-				}	
 				for(int j = 0; j < tNames.Rows.Count; j++)
 				{
 					DataRow rowNames = tNames.Rows[j];
+					ListViewItem Item = new ListViewItem( rowNames[0].ToString() );
+					listView1.Items.Add(Item);								
+				}	
+				for(int j = 0; j < tRates.Rows.Count; j++)
+				{
+					DataRow rowRates = tRates.Rows[j];
 					// If Rates.xml has more rows than Units.xml, Items[j] throws and the catch
 					// also skips filling comboBox2.
-					listView1.Items[j].SubItems.Add( rowNames[0].ToString() );
+					listView1.Items[j].SubItems.Add( rowRates[0].ToString() );
 				}		
 				for(int j = 0; j < tCountries.Rows.Count; j++)
 				{
@@ -526,8 +526,8 @@ this.Load += new System.EventHandler(this.Form3_Load);
 				}	
 				
 				#region Clear Objects
-				dsRates.Tables.Clear();
 				dsNames.Tables.Clear();
+				dsRates.Tables.Clear();
 				dsCountries.Tables.Clear();
 
 			#endregion
