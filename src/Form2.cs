@@ -34,7 +34,7 @@ namespace quaveLor
 		}
 
 		protected void Portrait(){
-			this.listView1.Width = 464;;
+			this.listView1.Width = 464;
 		}
 		protected void Landscape(){
 			this.listView1.Width = 624;
@@ -154,7 +154,7 @@ namespace quaveLor
 				textWriter = new XmlTextWriter(name1, System.Text.Encoding.UTF8);
 				textWriter.Formatting = Formatting.Indented;
 				textWriter.WriteStartDocument();
-				textWriter.WriteStartElement("sets");;
+				textWriter.WriteStartElement("sets");
 				// The last selected item wins. With no selection, the value read at load is saved
 				// again.
 				for(int i=0;i<listView1.Items.Count;i++) if(listView1.Items[i].Selected)selitem = i;

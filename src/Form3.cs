@@ -193,7 +193,7 @@ this.label4.Text = "Background";
 // 
 // colorDialog1
 // 
-this.colorDialog1.Color = System.Drawing.Color.FromArgb(((System.Int32)(255)), ((System.Int32)(255)), ((System.Int32)(255)));
+this.colorDialog1.Color = System.Drawing.Color.FromArgb(255, 255, 255);
 this.colorDialog1.CustomColors = new System.Int32[] {
 													-16777216,
 													-16777216,
@@ -214,7 +214,7 @@ this.colorDialog1.CustomColors = new System.Int32[] {
 // 
 // colorDialog2
 // 
-this.colorDialog2.Color = System.Drawing.Color.FromArgb(((System.Int32)(255)), ((System.Int32)(255)), ((System.Int32)(255)));
+this.colorDialog2.Color = System.Drawing.Color.FromArgb(255, 255, 255);
 this.colorDialog2.CustomColors = new System.Int32[] {
 													-16777216,
 													-16777216,
@@ -235,7 +235,7 @@ this.colorDialog2.CustomColors = new System.Int32[] {
 // 
 // colorDialog3
 // 
-this.colorDialog3.Color = System.Drawing.Color.FromArgb(((System.Int32)(255)), ((System.Int32)(255)), ((System.Int32)(255)));
+this.colorDialog3.Color = System.Drawing.Color.FromArgb(255, 255, 255);
 this.colorDialog3.CustomColors = new System.Int32[] {
 													-16777216,
 													-16777216,
@@ -256,7 +256,7 @@ this.colorDialog3.CustomColors = new System.Int32[] {
 // 
 // colorDialog4
 // 
-this.colorDialog4.Color = System.Drawing.Color.FromArgb(((System.Int32)(255)), ((System.Int32)(255)), ((System.Int32)(255)));
+this.colorDialog4.Color = System.Drawing.Color.FromArgb(255, 255, 255);
 this.colorDialog4.CustomColors = new System.Int32[] {
 													-16777216,
 													-16777216,
@@ -277,7 +277,7 @@ this.colorDialog4.CustomColors = new System.Int32[] {
 // 
 // colorDialog5
 // 
-this.colorDialog5.Color = System.Drawing.Color.FromArgb(((System.Int32)(255)), ((System.Int32)(255)), ((System.Int32)(255)));
+this.colorDialog5.Color = System.Drawing.Color.FromArgb(255, 255, 255);
 this.colorDialog5.CustomColors = new System.Int32[] {
 													-16777216,
 													-16777216,
