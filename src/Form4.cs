@@ -73,16 +73,12 @@ namespace quaveLor
                         if(k.ValueCount == 0)
                                 this.lblLastAccessed.Text = "Welcome to quaveLor!";
                         else
-                        {
-                                string r = (string)k.GetValue("TimeStamp");
-                                this.lblLastAccessed.Text = r;
-                        }
+                                this.lblLastAccessed.Text = (string)k.GetValue("TimeStamp");
 
                         // The old timestamp must be read before this overwrite, or the label would
                         // show the current run instead of the previous one. The format follows the
                         // device's short date and time settings.
-                        string m = DateTime.Now.ToShortDateString() + " - " + DateTime.Now.ToShortTimeString();
-                        k.SetValue("TimeStamp", m);
+                        k.SetValue("TimeStamp", DateTime.Now.ToShortDateString() + " - " + DateTime.Now.ToShortTimeString());
                         k.Close();
                 }
         }
